@@ -241,7 +241,10 @@ namespace BelneLia.Ethylene.MpsConverter
 
 		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			// Saves the input path and the Spyro version, which are bound to these settings.
+			// Saves the input path and the Spyro version, which are bound to these settings. Mono
+			// raises no TextChanged when a drop-down list's selection changes, so the binding does
+			// not carry the chosen version, and it is copied here.
+			Properties.Settings.Default.SpyroVersion=this.cbSpyro.Text;
 			Properties.Settings.Default.Save();
 		}
 
