@@ -73,5 +73,31 @@ namespace BelneLia.Ethylene.MpsConverter.Tests
 				Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(file)).Length);
 			}
 		}
+
+		[Fact]
+		public void TheChecksReportEachProblemOfTheEquations()
+		{
+			using (FormDriver driver = new FormDriver())
+			{
+				string file = driver.UseCopyOf(Example);
+				File.WriteAllText(file,
+					"<regression>" +
+					"<variable name='A'/>" +
+					"<variable name='B' lower='1' upper='2'/><variable name='B' lower='1' upper='2'/>" +
+					"<variable name='U' lower='1' upper='2'/>" +
+					"<variable name='Y_Output' lower='1' upper='2'/>" +
+					"<correlation name='Y_Output' versions='7.0'><term name1='A' name2='B' coefficient='1'/><term name1='Z' coefficient='2'/></correlation>" +
+					"</regression>");
+				driver.Control<ComboBox>("cbSpyro").SelectedItem = "7.0";
+				Assert.Equal(new[]
+				{
+					"Initialised variable A_IN is not bounded in the tool zone 6.",
+					"Item 'B_IN' is duplicated in the tool zone 6.",
+					"The Y_OUTPUT equation uses variable Z_IN which is not initialised in the tool zone 6.",
+					"Variable U_IN is in the tool zone 6 but not present in any equations.",
+					"Generated.",
+				}, driver.Click("bConvert"));
+			}
+		}
 	}
 }

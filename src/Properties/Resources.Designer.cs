@@ -201,7 +201,7 @@ namespace BelneLia.Ethylene.MpsConverter.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Variable {0} should be within the {1} bounds of {2} but is outside them.
+        ///   Looks up a localized string similar to Initialised variable {0} is not bounded in the tool zone 6.
         /// </summary>
         internal static string InitialVariableNotBounded {
             get {
