@@ -17,6 +17,7 @@ namespace BelneLia.Ethylene.MpsConverter.Tests
 	internal sealed class FormDriver : IDisposable
 	{
 		internal readonly MainForm Form = new MainForm();
+		private string folder;
 
 		internal FormDriver()
 		{
@@ -60,7 +61,7 @@ namespace BelneLia.Ethylene.MpsConverter.Tests
 		/// </summary>
 		internal string UseCopyOf(string regressionFile)
 		{
-			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			Directory.CreateDirectory(folder);
 			string file = Path.Combine(folder, Path.GetFileName(regressionFile));
 			File.Copy(regressionFile, file);
@@ -72,6 +73,7 @@ namespace BelneLia.Ethylene.MpsConverter.Tests
 		{
 			Form.Close();
 			Form.Dispose();
+			if (folder != null) Directory.Delete(folder, true);
 		}
 	}
 }
