@@ -160,10 +160,10 @@ namespace BelneLia.Ethylene.MpsConverter
 		public double ElementCount(string formula, string element)
 		{
 			double atoms = 0;
-			int pos = -1;
+			int pos = 0;
 			// Counts every occurrence and sums them, so "CH3CH3" with "C" gives 2 and with "H"
 			// gives 6. A null formula throws here.
-			while (pos < formula.Length && (pos = formula.IndexOf(element, pos + 1)) >= 0)
+			while (pos < formula.Length && (pos = formula.IndexOf(element, pos)) >= 0)
 			{
 				pos += element.Length;
 				// The element ends the formula, so it has no count and adds exactly one atom.

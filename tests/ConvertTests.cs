@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using System.Xml.XPath;
 using Xunit;
 
 namespace BelneLia.Ethylene.MpsConverter.Tests
@@ -38,6 +39,13 @@ namespace BelneLia.Ethylene.MpsConverter.Tests
 				Assert.Contains("OutputComposition (2): ETHYLENE_OUT PROPYLENE_OUT\n", algebraic);
 				Assert.Contains("OutputParameters (2): \n", algebraic);
 			}
+		}
+
+		[Fact]
+		public void ElementCountCountsAnAtomThatFollowsItself()
+		{
+			XsltFunctions functions = new XsltFunctions("7.0", "run.mps", new XPathDocument(new StringReader("<spyro/>")).CreateNavigator(), null, false);
+			Assert.Equal(2, functions.ElementCount("CH3COOH", "O"));
 		}
 
 		[Fact]
