@@ -81,22 +81,22 @@ namespace BelneLia.Ethylene.MpsConverter
 		private void bConvert_Click(object sender, EventArgs e)
 		{
 			this.Status(Properties.Resources.CheckingFiles);
-			string filation=this.tbInput.Text;
+			string regressionFile=this.tbInput.Text;
 			string transformationFile=Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Regression.Mps.Xslt");
 			// ChangeExtension replaces only the last extension, so "run.regression.xml" becomes
 			// "run.regression.mps".
-			string mpsFile=Path.ChangeExtension(filation, ".mps");
-			string excelFile=Path.ChangeExtension(filation, ".Excel.xml");
+			string mpsFile=Path.ChangeExtension(regressionFile, ".mps");
+			string excelFile=Path.ChangeExtension(regressionFile, ".Excel.xml");
 			string excelTransformationFile=Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Excel.Xslt");
 			string spyroFile=Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SpyroSpecification.xml");
-			string algebraicFile=Path.ChangeExtension(filation, ".algebraic.txt");
+			string algebraicFile=Path.ChangeExtension(regressionFile, ".algebraic.txt");
 
 			if(
-				!File.Exists(filation))
+				!File.Exists(regressionFile))
 			{
 				Support.MessageBoxShow(
 					this,
-					string.Format(CultureInfo.CurrentCulture, Properties.Resources.NoRegressionFile, filation),
+					string.Format(CultureInfo.CurrentCulture, Properties.Resources.NoRegressionFile, regressionFile),
 					Properties.Resources.InvalidSettings,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -153,14 +153,14 @@ namespace BelneLia.Ethylene.MpsConverter
 				// The .mps file must be generated first, because ConvertToBinary loads it and
 				// CheckEquations reads it.
 				this.Status(Properties.Resources.GeneratingMpsFile);
-				this.ProcessTransformation(filation, transformationFile, mpsFile, spyroFile);
+				this.ProcessTransformation(regressionFile, transformationFile, mpsFile, spyroFile);
 				transformationFile=Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Regression.Ebs.Xslt");
-				ebsFile=Path.ChangeExtension(filation, ".ebs");
+				ebsFile=Path.ChangeExtension(regressionFile, ".ebs");
 				this.Status(Properties.Resources.GeneratingEbsFile);
-				this.ProcessTransformation(filation, transformationFile, ebsFile, spyroFile);
+				this.ProcessTransformation(regressionFile, transformationFile, ebsFile, spyroFile);
 				this.Status(Properties.Resources.GeneratingExcelFile);
-				this.ProcessTransformation(filation, excelTransformationFile, excelFile, spyroFile);
-				xlpFile=Path.ChangeExtension(filation, ".xlp");
+				this.ProcessTransformation(regressionFile, excelTransformationFile, excelFile, spyroFile);
+				xlpFile=Path.ChangeExtension(regressionFile, ".xlp");
 				this.Status(Properties.Resources.GeneratingXlpFile);
 				ConvertToBinary(mpsFile, xlpFile, spyroFile, algebraicFile);
 				}
