@@ -268,7 +268,7 @@ namespace BelneLia.Ethylene.MpsConverter
 			XlpCollection outputComposition=XlpConnector.AddCollection(manager, outputCompositionCollectionName, outputDirection);
 			XlpCollection outputParameter=XlpConnector.AddCollection(manager, outputParameterCollectionName, outputDirection);
 			// Gather all variable names.
-			bool foundRows=false;
+			bool foundInitial=false;
 			string initialPrefix=Config("initialPrefix");
 			foreach(string line in File.ReadAllLines(mpsFile))
 			{
@@ -278,10 +278,10 @@ namespace BelneLia.Ethylene.MpsConverter
 				if(
 					line.StartsWith(initialPrefix))
 				{
-					foundRows=true;
+					foundInitial=true;
 				}
 				else if(
-					foundRows)
+					foundInitial)
 				{
 					if(
 						line.StartsWith(" "))
@@ -290,7 +290,7 @@ namespace BelneLia.Ethylene.MpsConverter
 					}
 					else
 					{
-						foundRows=false;
+						foundInitial=false;
 					}
 				}
 			}
